@@ -189,6 +189,22 @@ public class JobTests
         Assert.Equal(GamestateHandler.GamestateEnum.PlayerAlive, State());
     }
 
+    static float DangerOfATurningMonkeyTenUnitsAhead(float cameraHeight)
+    {
+        Play(1);
+        Find<CameraDetector>().transform.position = new Vector3(0, cameraHeight, 20);
+        Find<CameraMover>().Rotation_speed = 0;
+        Find<BoxWalker>().transform.position = new Vector3(7.07f, 0, 12.93f);
+        Run(10, "Horizontal", 1);
+        return Find<CameraDetector>().dangerLevel;
+    }
+
+    [Fact]
+    public void DangerRisesFasterAtTheCentreOfTheViewThanAtItsBottomEdge()
+    {
+        Assert.True(DangerOfATurningMonkeyTenUnitsAhead(0) > DangerOfATurningMonkeyTenUnitsAhead(5));
+    }
+
     [Fact]
     public void AlarmSoundsAtAlarmLevelButNotInTheIntro()
     {
