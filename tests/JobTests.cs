@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -33,7 +35,7 @@ public class JobTests
         Player.Frame();
     }
 
-    static T Find<T>() where T : Object
+    static T Find<T>() where T : UnityEngine.Object
     {
         return Program.Find<T>();
     }
@@ -245,6 +247,45 @@ public class JobTests
         Run(10);
         Assert.NotSame(handler, Find<GamestateHandler>());
         Assert.Equal(GamestateHandler.GamestateEnum.JustStarted, State());
+    }
+
+    [Fact]
+    public void EscapeShowsTheMenuWhoseItemsResumeOrStartANewGame()
+    {
+        ReachPlay();
+        Press(KeyCode.Escape);
+        Assert.Equal(GamestateHandler.GamestateEnum.Paused, State());
+        Assert.True(Find<GamestateHandler>().MenuShown);
+        Input.click = new Vector3(380, 240, 0);
+        Run(2);
+        Assert.Equal(GamestateHandler.GamestateEnum.PlayerAlive, State());
+        Assert.False(Find<GamestateHandler>().MenuShown);
+
+        var handler = Find<GamestateHandler>();
+        Press(KeyCode.Escape);
+        Input.click = new Vector3(380, 270, 0);
+        Run(1);
+        Assert.NotSame(handler, Find<GamestateHandler>());
+        Assert.Equal(GamestateHandler.GamestateEnum.Paused, State());
+    }
+
+    [Fact]
+    public void MismatchedMenuItemsAreLogged()
+    {
+        Play(1);
+        Find<MenuHandler>().MenuItemNames = new[] { "Resume Game" };
+        var log = new StringWriter();
+        var standardError = Console.Error;
+        Console.SetError(log);
+        try
+        {
+            Run(1);
+        }
+        finally
+        {
+            Console.SetError(standardError);
+        }
+        Assert.Contains("MUST have the same number of items", log.ToString());
     }
 
     [Fact]

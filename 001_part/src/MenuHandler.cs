@@ -62,6 +62,34 @@ public class MenuHandler : MonoBehaviour
         }
     }
 
+    void OnGUI()
+    {
+        if (GamestateHandler.MenuShown)
+        {
+            // The box holds the space above the first item, the items with the spaces between them,
+            // and the space below the last one.
+            MenuPosition = new Rect(Left, Top, Width,
+                SpaceBetweenTopBorderAndFirstItem
+                + MenuItemNames.Length * MenuItemHeight
+                + (MenuItemNames.Length - 1) * SpaceBetweenMenuItems
+                + SpaceBetweenLastMenuItemAndBottom);
+            GUI.Box(MenuPosition, "");
+
+            for (int i = 0; i < MenuItemNames.Length; i++)
+            {
+                var itemPosition = new Rect(
+                    MenuPosition.x + LeftAndRightMarginForMenuItems,
+                    MenuPosition.y + SpaceBetweenTopBorderAndFirstItem + i * (MenuItemHeight + SpaceBetweenMenuItems),
+                    MenuPosition.width - 2 * LeftAndRightMarginForMenuItems,
+                    MenuItemHeight);
+                if (GUI.Button(itemPosition, MenuItemNames[i]))
+                {
+                    MenuItemActivated(MenuItemFunctions[i]);
+                }
+            }
+        }
+    }
+
     void MenuItemActivated(MenuFunction activatedItem)
     {
         switch (activatedItem)
