@@ -289,6 +289,34 @@ public class JobTests
     }
 
     [Fact]
+    public void ReachingTheExitOrF12LoadsTheNextLevelWrappingAfterTheLast()
+    {
+        ReachPlay();
+        Run(60, "Horizontal", 1);
+        Input.axes["Vertical"] = 1;
+        for (int i = 0; i < 200 && State() != GamestateHandler.GamestateEnum.PlayerWon; i++)
+            Player.Frame();
+        Input.axes.Clear();
+        Assert.Equal(GamestateHandler.GamestateEnum.PlayerWon, State());
+        Run(1);
+        Assert.Equal(GamestateHandler.GamestateEnum.GameEnteringNewLevel, State());
+        Run(1);
+        Assert.Equal(2, Application.loadedLevel);
+
+        ReachPlay();
+        Press(KeyCode.F12);
+        Run(3);
+        Assert.Equal(2, Application.loadedLevel);
+
+        var handler = new GameObject("Main Camera").AddComponent<GamestateHandler>();
+        handler.MonkeyBox = handler.gameObject;
+        Run(1);
+        handler.ProceedToNextLevel();
+        Run(1);
+        Assert.Equal(0, Application.loadedLevel);
+    }
+
+    [Fact]
     public void EndingScreenClickFadesOutBackToTheTitle()
     {
         Play(2);

@@ -119,6 +119,10 @@ public class GamestateHandler : MonoBehaviour
                 }
                 break;
 
+            case GamestateEnum.PlayerWon:
+                ProceedToNextLevel();
+                break;
+
             case GamestateEnum.Paused:
                 if (!MenuShown)
                 {
