@@ -205,6 +205,8 @@ public class JobTests
     public void DangerRisesFasterAtTheCentreOfTheViewThanAtItsBottomEdge()
     {
         Assert.True(DangerOfATurningMonkeyTenUnitsAhead(0) > DangerOfATurningMonkeyTenUnitsAhead(5));
+        // At the very centre its depth does not slow the rise: 9 frames at 20 a second reach the cap.
+        Assert.Equal(3, DangerOfATurningMonkeyTenUnitsAhead(0), 3);
     }
 
     [Fact]

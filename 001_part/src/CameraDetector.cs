@@ -85,7 +85,7 @@ public class CameraDetector : MonoBehaviour {
 
     if (seeingStuff) {
       var screenPos = camera.WorldToScreenPoint(seenObject.transform.position);
-      var diff = screenPos - new Vector3(400, 300, 0);
+      var diff = screenPos - new Vector3(400, 300, screenPos.z);
       var dist = diff.magnitude;
 
       // closer the target is to being in the center, the faster the danger goes up
