@@ -38,7 +38,7 @@ public class CameraDetector : MonoBehaviour {
     // are built around its centre.
     extents = box.transform.TransformDirection(extents);
     var pos = box.transform.position;
-    var visible = true;
+    var hidden = true;
     corners[0] = pos + new Vector3( extents.x,  extents.y,  extents.z);
     corners[1] = pos + new Vector3(-extents.x,  extents.y,  extents.z);
     corners[2] = pos + new Vector3( extents.x, -extents.y,  extents.z);
@@ -48,21 +48,21 @@ public class CameraDetector : MonoBehaviour {
     corners[6] = pos + new Vector3(-extents.x,  extents.y, -extents.z);
     corners[7] = pos + new Vector3( extents.x,  extents.y, -extents.z);
 
-    var fwd = transform.position;
+    var origin = transform.position;
     foreach (var p in corners) {
-      var dir = p - fwd;
+      var dir = p - origin;
       RaycastHit hitInfo;
       // A ray is cast from the camera to each corner; the first ray that hits the target or its
       // box counts as a sighting and stops the loop.
-      if (Physics.Raycast(fwd, dir, out hitInfo)) {
+      if (Physics.Raycast(origin, dir, out hitInfo)) {
         // collider.transform is the target, or its parent...
         if (hitInfo.collider.transform == whatWasSeen || hitInfo.collider == box) {
-          visible = false;
+          hidden = false;
           break;
         }
       }
     }
-    seeingStuff = !visible;
+    seeingStuff = !hidden;
   }
   Vector3[] corners = new Vector3[8];
 
