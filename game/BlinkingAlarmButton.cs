@@ -24,9 +24,9 @@ public class BlinkingAlarmButton : MonoBehaviour
     {
         // Only the first CameraDetector found drives the blinking; with none in the scene the lamp
         // stays dark.
-        Object[] guis = Object.FindSceneObjectsOfType(typeof(CameraDetector));
-        if (guis.Length > 0)
-            this.detector = (CameraDetector)guis[0];
+        Object[] detectors = Object.FindSceneObjectsOfType(typeof(CameraDetector));
+        if (detectors.Length > 0)
+            this.detector = (CameraDetector)detectors[0];
     }
 
     /// <summary>
