@@ -8,10 +8,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of the scripts, each playing the example's scenes frame by frame, then the
-/// branches that the jobs rest on.
+/// One test for each thing the scripts do, each playing the example's scenes frame by frame, then
+/// the branches that those rest on.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     static void Play(int level)
     {
